@@ -68,34 +68,34 @@ namespace Weldavex.Core.Services.Impl
 
                             switch (columns[j].ColumnType)
                             {
-                                case ColumnType.Фамилия:
-                                    try { listener.Firstname = cell.StringCellValue.Trim(); } catch {}
-                                    break;
-                                case ColumnType.Имя:
+                                case ColumnType.LastName:
                                     try { listener.Lastname = cell.StringCellValue.Trim(); } catch {}
                                     break;
-                                case ColumnType.Отчество:
+                                case ColumnType.FirstName:
+                                    try { listener.Firstname = cell.StringCellValue.Trim(); } catch {}
+                                    break;
+                                case ColumnType.MiddleName:
                                     try { listener.Middlename = cell.StringCellValue.Trim(); } catch {}
                                     break;
-                                case ColumnType.Снилс:
+                                case ColumnType.Snils:
                                     try { listener.Snils = cell.StringCellValue.Trim(); } catch {}
                                     break;
-                                case ColumnType.Должность:
+                                case ColumnType.Position:
                                     try { listener.Position = cell.StringCellValue.Trim(); } catch {}
                                     break;
-                                case ColumnType.Категория:
+                                case ColumnType.Category:
                                     try { listener.Category = _category[ToString(cell)]; } catch {}
                                     break;
-                                case ColumnType.Работодатель:
+                                case ColumnType.EmployerName:
                                     try { listener.Employer.Name = cell.StringCellValue.Trim(); } catch {}
                                     break;
-                                case ColumnType.ИНН:
+                                case ColumnType.EmployerInn:
                                     try { cell.SetCellType(CellType.String); listener.Employer.Inn = cell.StringCellValue.Trim(); } catch {}
                                     break;
-                                case ColumnType.ФормаСобственности:
+                                case ColumnType.EmployerOwnership:
                                     try { listener.Employer.Ownership = _ownership[ToString(cell)]; } catch {}
                                     break;
-                                case ColumnType.ВидДеятельности:
+                                case ColumnType.EmployerActivity:
                                     try { listener.Employer.Activity = _activity[ToString(cell)]; }
                                     catch
                                     {
@@ -107,26 +107,26 @@ namespace Weldavex.Core.Services.Impl
                                         catch { }
                                     }
                                     break;
-                                case ColumnType.Местоположение:
+                                case ColumnType.EmployerLocation:
                                     try { listener.Employer.Location = _location[ToString(cell)]; } catch {}
                                     break;
-                                case ColumnType.ДатаАттестации:
+                                case ColumnType.EducationAttestationDate:
                                     try { listener.Education.AttestationDate = cell.DateCellValue.Date; continue;} catch {}
                                     try { listener.Education.AttestationDate = System.DateTime.ParseExact(cell.StringCellValue.Trim(), "dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture); } catch {}
                                     break;
-                                case ColumnType.Удовлетворительно:
+                                case ColumnType.EducationCompleted:
                                     try { listener.Education.Completed = cell.StringCellValue.Trim().ToLower() == "удовлетворительно"; } catch {}
                                     break;
-                                case ColumnType.НомерПротокола:
+                                case ColumnType.EducationProtocolNumber:
                                     try { cell.SetCellType(CellType.String); listener.Education.ProtocolNumber = cell.StringCellValue.Trim(); } catch {}
                                     break;
-                                case ColumnType.Программа:
+                                case ColumnType.EducationProgram:
                                     try { program.Code = _program[ToString(cell)]; } catch {}
                                     break;
-                                case ColumnType.Форма:
+                                case ColumnType.EducationForm:
                                     try { program.EducationForm = _educationForm[ToString(cell)]; } catch {}
                                     break;
-                                case ColumnType.Длительность:
+                                case ColumnType.EducationDuration:
                                     try { program.Duration = _duration[ToString(cell).Replace(".", "") ]; } catch {}
                                     break;
                             }

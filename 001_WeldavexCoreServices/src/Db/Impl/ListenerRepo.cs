@@ -1,7 +1,6 @@
 using Weldavex.Common.Services.Db;
 using Weldavex.Domain;
 using Weldavex.Domain.Dto;
-using Weldavex.Domain.Enum;
 using AutoMapper;
 using E = Weldavex.Domain.Entity;
 using Microsoft.EntityFrameworkCore;

@@ -1,0 +1,9 @@
+namespace Weldavex.Domain.Configuration
+{
+    public enum ConfigurationEnum
+    {
+        ExcelFormatConfiguration,
+        ProgramConfigurations,
+        ProgramSetConfigurations
+    }
+}

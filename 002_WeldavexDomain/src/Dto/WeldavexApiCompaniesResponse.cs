@@ -1,0 +1,7 @@
+namespace Weldavex.Domain.Dto
+{
+    public class WeldavexApiCompaniesResponse
+    {
+        public Company[]? CompaniyList { get; set; }
+    }
+}

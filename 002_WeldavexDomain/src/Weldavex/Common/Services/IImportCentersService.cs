@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Weldavex.Domain;
+
+namespace Weldavex.Common.Services
+{
+    public interface IImportCentersService
+    {
+        IEnumerable<EducationCenter> ReadCenters(string filepath);
+    }
+}
