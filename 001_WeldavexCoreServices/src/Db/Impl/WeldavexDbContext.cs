@@ -49,7 +49,7 @@ CREATE TABLE ""Configurations"" (
             {
                 try
                 {
-                    Database.ExecuteSqlRaw(@"INSERT INTO Configurations SELECT 'ProgramSets', ProgramSet FROM Settings LIMIT 1");
+                    Database.ExecuteSqlRaw(@"INSERT INTO Configurations SELECT 'ProgramSetConfigurations', ProgramSet FROM Settings LIMIT 1");
                     Database.ExecuteSqlRaw(@"ALTER TABLE Settings DROP COLUMN ProgramSet");
                     return true;
                 }
@@ -63,7 +63,7 @@ CREATE TABLE ""Configurations"" (
             {
                 try
                 {
-                    Database.ExecuteSqlRaw(@"INSERT INTO Configurations SELECT 'ExcelFormat', ExcelFormat FROM Settings LIMIT 1");
+                    Database.ExecuteSqlRaw(@"INSERT INTO Configurations SELECT 'ExcelFormatConfiguration', ExcelFormat FROM Settings LIMIT 1");
                     Database.ExecuteSqlRaw(@"ALTER TABLE Settings DROP COLUMN ExcelFormat");
                     return true;
                 }
