@@ -2,7 +2,6 @@ using Weldavex.Common.Services;
 using Weldavex.Domain;
 using Serilog;
 using System.Collections.Immutable;
-using Weldavex.Common.Extensions;
 
 using Button        = System.Windows.Forms.Button;
 using CheckBox      = System.Windows.Forms.CheckBox;
@@ -39,7 +38,7 @@ using EventArgs     = System.EventArgs;
 using EventHandler  = System.EventHandler;
 using AnchorStyles  = System.Windows.Forms.AnchorStyles;
 using Guid          = System.Guid;
-using Dictionary    = System.Collections.Generic.Dictionary<Guid, string>;
+using Dictionary    = System.Collections.Generic.Dictionary<System.Guid, string>;
 
 namespace Weldavex.Win.Forms;
 
@@ -659,7 +658,7 @@ public class ImportPreviewForm : Form {
 		}
 
 		public void SelectAll(Boolean isSelected) {
-			foreach(var key in _selected.Keys) {
+			foreach(var key in _selected.Keys.ToList()) {
 				_selected[key] = isSelected;
 			}
 		}
