@@ -8,7 +8,7 @@ public class WeldavexApiCompanySearchService : ICompanySearchService
 {
 	private const int AttemptsCount = 5;
 	private const string NullRespnse = "null";
-    private string Url = "https://company-search.example/";
+    private string Url = Environment.GetEnvironmentVariable("WELDAVEX_API_URL") ?? "https://company-search.example/";
     private const string GetQueryTemplate = "Company?inn={INN}";
 
 	public async Task<Company> FindCompanyAsync(string inn, CancellationToken cancellationToken = default)
