@@ -88,6 +88,9 @@ namespace Weldavex.Win.Tests
             Assert.Empty(Rows(grid));
             Assert.Equal("Всего: 0", count.Text);
             Assert.False(import.Enabled);
+
+            Find<Button>(form, b => b.Text == "Отмена").PerformClick();
+            Assert.Equal(DialogResult.Cancel, form.DialogResult);
         }
 
         [Fact]
@@ -115,12 +118,19 @@ namespace Weldavex.Win.Tests
             var search = Find<Button>(form, b => b.Text == "Найти");
             search.PerformClick();
             Assert.Single(core.Scripts);
-            Find<TextBox>(form, _ => true).Text = "строит";
+            var text = Find<TextBox>(form, _ => true);
+            text.Text = "строит";
             search.PerformClick();
             Assert.Equal($"search('{JsonSerializer.Serialize("строит")}');", core.Scripts.Last());
+            text.Text = "добыча";
+            Raise(text, "OnKeyPress", new KeyPressEventArgs('\r'));
+            Assert.Equal($"search('{JsonSerializer.Serialize("добыча")}');", core.Scripts.Last());
 
+            var found = Find<Label>(form, l => l.Name == "ctlFoundCount");
             core.PostMessageFromPage("{\"name\":\"found\",\"result\":\"4\"}");
-            Assert.Equal("Найдено: 4", Find<Label>(form, l => l.Name == "ctlFoundCount").Text);
+            Assert.Equal("Найдено: 4", found.Text);
+            Find<Button>(form, b => b.Text == "Очистить").PerformClick();
+            Assert.Equal(("clear();", "", ""), (core.Scripts.Last(), text.Text, found.Text));
 
             core.PostMessageFromPage("{\"name\":\"select\",\"result\":\"41 Строительство зданий\"}");
             Assert.Equal("41", form.Activity.Okved);
