@@ -1,4 +1,6 @@
 using System.ComponentModel;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using Weldavex.Core.Services.Impl;
 using Weldavex.Domain;
@@ -50,8 +52,10 @@ public class ImportTests : IDisposable
         Assert.Equal((4, "П-2"), (program.Code, program.ProtocolNumber));
     }
 
-    [Fact]
-    public void Excel_ReadsColumnsOfDefaultFormat_IntoTheirFields_AndSkipsBlankRows()
+    [Theory]
+    [InlineData("listeners.xlsx")]
+    [InlineData("listeners.xls")]
+    public void Excel_ReadsColumnsOfDefaultFormat_IntoTheirFields_AndSkipsBlankRows(string name)
     {
         // Порядок столбцов формата по умолчанию (ConfigurationService)
         var columns = new[]
@@ -63,8 +67,8 @@ public class ImportTests : IDisposable
             ColumnType.EducationCompleted, ColumnType.EducationForm, ColumnType.EducationDuration, ColumnType.Category
         }.Select(t => new ColumnDescription { Title = t.ToString(), ColumnType = t }).ToArray();
 
-        var path = Path.Combine(_dir, "listeners.xlsx");
-        var workbook = new XSSFWorkbook();
+        var path = Path.Combine(_dir, name);
+        IWorkbook workbook = name.EndsWith(".xls") ? new HSSFWorkbook() : new XSSFWorkbook();
         var sheet = workbook.CreateSheet("Слушатели");
         var dateStyle = workbook.CreateCellStyle();
         dateStyle.DataFormat = workbook.CreateDataFormat().GetFormat("dd.mm.yyyy");
