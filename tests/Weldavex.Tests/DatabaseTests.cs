@@ -20,6 +20,14 @@ public class DatabaseTests : IDisposable
     private const string CenterA = "0F6B3E1C-8B7A-4E39-9B44-5A8E3B8F0A01";
     private const string CenterB = "6D1F7A22-3C4B-4F5E-8A9B-1C2D3E4F5A02";
 
+    private void Execute(string sql)
+    {
+        using var connection = new SqliteConnection($"Data Source={Db.Path};Pooling=False");
+        connection.Open();
+        using var command = new SqliteCommand(sql, connection);
+        command.ExecuteNonQuery();
+    }
+
     private IEnumerable<EducationCenter> ReadCenters(string text)
     {
         var path = System.IO.Path.Combine(Db.Dir, "centers.dat");
@@ -85,6 +93,7 @@ public class DatabaseTests : IDisposable
         exportedNso.ExportedNso = true;
         exportedNso.Employer.Inn = "500100732259";
         var fresh = TestData.ValidListener("Сидоров");
+        fresh.Middlename = null;
         Assert.Equal(3, repo.Insert(new[] { exportedRf, exportedNso, fresh }).Count);
 
         var all = service.GetList();
@@ -99,13 +108,18 @@ public class DatabaseTests : IDisposable
         Assert.Equal("Алексеев,Сидоров", Names(new Filter { NotExportedRf = true }));
         Assert.Equal("Петров,Сидоров", Names(new Filter { NotExportedNso = true }));
 
-        Assert.Equal(new[] { "Алексеев Иван Иванович 112-233-445 95", "Петров Иван Иванович 112-233-445 95", "Сидоров Иван Иванович 112-233-445 95" },
+        Assert.Equal(new[] { "Алексеев Иван Иванович 112-233-445 95", "Петров Иван Иванович 112-233-445 95", "Сидоров Иван 112-233-445 95" },
             repo.GetListenerNames());
         Assert.Equal(new[] { "Мастер", "Сварщик", "Сварщик" }, repo.GetPositions());
 
         stored.Education.Programs = new[] { TestData.Program(4), TestData.Program(5) };
         service.UpdateListener(stored);
         Assert.Equal(new[] { 4, 5 }, service.GetList().Single(i => i.Id == stored.Id).Education.Programs.Select(p => p.Code).Order());
+
+        // Сбой сохранения не стирает программы слушателя
+        Execute("create trigger Fail before update on Listeners begin select raise(abort, 'сбой'); end");
+        Assert.ThrowsAny<Exception>(() => service.UpdateListener(stored));
+        Assert.Equal(2, service.GetList().Single(i => i.Id == stored.Id).Education.Programs.Length);
 
         service.DeleteListeners(new[] { exportedNso });
         Assert.Equal("Петров,Сидоров", Names(new Filter()));
@@ -153,13 +167,16 @@ public class DatabaseTests : IDisposable
         var mixed = TestData.ValidListener("Петров", 1, 3);
         mixed.Education.Programs[1] = TestData.Program(3, "П-3", 20);
         var invalid = TestData.ValidListener("Алексеев");
-        invalid.Middlename = "";
-        var notSelected = TestData.ValidListener("Сидоров");
+        invalid.Middlename = null;
+        var notSelected = TestData.ValidListener("Сидоров", 1, 3, 4);
         var repo = Db.Get<IListenerRepo>();
         repo.Insert(new[] { mixed, invalid, notSelected });
 
+        // Со статистикой (ANALYZE) SQLite обходит слушателей, а выгрузка их добавляет
+        Execute("ANALYZE");
+
         var file = System.IO.Path.Combine(Db.Dir, "nso.db");
-        Db.Get<IExportNsoService>().Export(Db.Path, file, new[] { mixed, invalid });
+        Assert.True(Task.Run(() => Db.Get<IExportNsoService>().Export(Db.Path, file, new[] { mixed, invalid })).Wait(TimeSpan.FromSeconds(30)));
 
         var unpacked = System.IO.Path.Combine(Db.Dir, "unpacked.db");
         using (var gzip = new GZipStream(File.OpenRead(file), CompressionMode.Decompress))

@@ -146,7 +146,8 @@ delete from Listeners where Id in
 
         using (var tx = connection.BeginTransaction())
         {
-            using (var command = new SqliteCommand("select \r\n    l.Firstname,\r\n    l.Lastname,\r\n    l.Middlename,\r\n    l.Snils,\r\n    l.Position,\r\n    l.Category,\r\n    l.EmployerName,\r\n    l.EmployerInn,\r\n    l.EmployerOwnership,\r\n    l.EmployerActivity,\r\n    l.EmployerLocation,\r\n    p.AttestationDate,\r\n    p.Completed,\r\n    p.ProtocolNumber,\r\n    p.Id,\r\n    p.ListenerId\r\nFROM Listeners l JOIN ListenerPrograms p ON l.Id = p.ListenerId", connection, tx))
+            //выборка читается целиком до вставок и переносов ниже, иначе новые слушатели попадают в неё снова
+            using (var command = new SqliteCommand("with rows as materialized (select \r\n    l.Firstname,\r\n    l.Lastname,\r\n    l.Middlename,\r\n    l.Snils,\r\n    l.Position,\r\n    l.Category,\r\n    l.EmployerName,\r\n    l.EmployerInn,\r\n    l.EmployerOwnership,\r\n    l.EmployerActivity,\r\n    l.EmployerLocation,\r\n    p.AttestationDate,\r\n    p.Completed,\r\n    p.ProtocolNumber,\r\n    p.Id,\r\n    p.ListenerId\r\nFROM Listeners l JOIN ListenerPrograms p ON l.Id = p.ListenerId) select * from rows", connection, tx))
             {
                 using (var reader = command.ExecuteReader())
                 {
@@ -163,7 +164,7 @@ delete from Listeners where Id in
                             {
                                 cmd.Parameters.AddWithValue("@newListenerId", newListenerId);
                                 for (var index = 0; index <= 13; index++)
-                                    cmd.Parameters.AddWithValue($"@p{index}", reader.GetString(index));
+                                    cmd.Parameters.AddWithValue($"@p{index}", reader.IsDBNull(index) ? "" : reader.GetString(index));
                                 cmd.ExecuteNonQuery();
                             }
 

@@ -34,9 +34,11 @@ namespace Weldavex.Core.Services.Db.Impl
             var context = scope.ServiceProvider.GetRequiredService<WeldavexDbContext>();
             var entity = _mapper.Map<E.Listener>(listener);
 
+            using var transaction = context.Database.BeginTransaction();
             context.Database.ExecuteSql($"delete from ListenerPrograms where ListenerId={listener.Id}");
             context.Update(entity);
             context.SaveChanges();
+            transaction.Commit();
         }
 
         public ICollection<Listener> Insert(IReadOnlyCollection<Listener> listeners)
@@ -105,6 +107,7 @@ namespace Weldavex.Core.Services.Db.Impl
             catch
             {
                 transaction.Rollback();
+                throw;
             }
         }
 
@@ -133,7 +136,7 @@ namespace Weldavex.Core.Services.Db.Impl
         {
             using var scope = _serviceProvider.CreateScope();
             var context = scope.ServiceProvider.GetRequiredService<WeldavexDbContext>();
-            var sql = "select Lastname || ' ' || Firstname || ' ' || Middlename || ' ' || Snils from Listeners order by Lastname";
+            var sql = "select Lastname || ' ' || Firstname || ifnull(' ' || Middlename, '') || ' ' || Snils from Listeners order by Lastname";
             var r = context.Database.SqlQueryRaw<string>(sql).ToArray();
             return r;
         }
