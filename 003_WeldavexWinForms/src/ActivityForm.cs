@@ -112,7 +112,7 @@ namespace Weldavex.Win.Forms
             {
                 using (var client = new HttpClient())
                 {
-                    SaveFileDialog dialog = new SaveFileDialog();
+                    using SaveFileDialog dialog = new SaveFileDialog();
                     dialog.Title = "Сохранить Microsoft Edge Webview2 Runtime";
                     dialog.Filter = "Все файлы (*.*)|*.*";
                     dialog.FileName = "MicrosoftEdgeWebview2Setup.exe";
@@ -122,7 +122,8 @@ namespace Weldavex.Win.Forms
 
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {
-                        var response = await client.GetAsync(WebviewUrl);
+                        using var response = await client.GetAsync(WebviewUrl);
+                        response.EnsureSuccessStatusCode();
 
                         var filename = dialog.FileName;
                         if (File.Exists(filename))
@@ -244,7 +245,7 @@ namespace Weldavex.Win.Forms
             Log.Information($"{nameof(Search)}");
 
             if (!string.IsNullOrWhiteSpace(search))
-                await ctlWeb.CoreWebView2.ExecuteScriptAsync($"search('{JsonSerializer.Serialize(search)}');");
+                await ctlWeb.CoreWebView2.ExecuteScriptAsync($"search({JsonSerializer.Serialize(search)});");
         }
 
         private async void ctlClearFilter_Click(object sender, EventArgs e)
@@ -273,7 +274,7 @@ namespace Weldavex.Win.Forms
                 Log.Information($"{nameof(ctlWeb_NavigationCompleted)} start");
 
                 if (Activity != null)
-                    await ctlWeb.CoreWebView2.ExecuteScriptAsync($"showClass('{JsonSerializer.Serialize(Activity.Okved)}');");
+                    await ctlWeb.CoreWebView2.ExecuteScriptAsync($"showClass({JsonSerializer.Serialize(Activity.Okved)});");
 
                 Log.Information($"{nameof(ctlWeb_NavigationCompleted)} end");
             }

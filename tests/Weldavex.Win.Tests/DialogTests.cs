@@ -112,7 +112,7 @@ namespace Weldavex.Win.Tests
             form.Show();
             var core = Find<WebView2>(form, _ => true).CoreWebView2!;
             Assert.Contains("<li data-code=\"41\">", core.Page);
-            Assert.Equal(new[] { "showClass('\"01\"');" }, core.Scripts);
+            Assert.Equal(new[] { "showClass(\"01\");" }, core.Scripts);
             Assert.Equal("01 " + Constants.ActivityList[0].Name, Find<Label>(form, l => l.Name == "ctlOkved").Text);
 
             var search = Find<Button>(form, b => b.Text == "Найти");
@@ -121,10 +121,10 @@ namespace Weldavex.Win.Tests
             var text = Find<TextBox>(form, _ => true);
             text.Text = "строит";
             search.PerformClick();
-            Assert.Equal($"search('{JsonSerializer.Serialize("строит")}');", core.Scripts.Last());
+            Assert.Equal($"search({JsonSerializer.Serialize("строит")});", core.Scripts.Last());
             text.Text = "добыча";
             Raise(text, "OnKeyPress", new KeyPressEventArgs('\r'));
-            Assert.Equal($"search('{JsonSerializer.Serialize("добыча")}');", core.Scripts.Last());
+            Assert.Equal($"search({JsonSerializer.Serialize("добыча")});", core.Scripts.Last());
 
             var found = Find<Label>(form, l => l.Name == "ctlFoundCount");
             core.PostMessageFromPage("{\"name\":\"found\",\"result\":\"4\"}");
