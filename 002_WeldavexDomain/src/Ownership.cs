@@ -11,13 +11,13 @@ namespace Weldavex.Domain
 
         public int Code { get; set; }
 
-        public static Ownership OwnershipOther => Constants.OwnershipList.First((i) => i.Code == 1);
+        public static Ownership OwnershipOther => Constants.OwnershipList.First((i) => i.Code == Constants.OwnershipOther);
 
-        public static Ownership OwnershipPrivate => Constants.OwnershipList.First((i) => i.Code == 4);
+        public static Ownership OwnershipPrivate => Constants.OwnershipList.First((i) => i.Code == Constants.OwnershipPrivate);
 
-        public static Ownership OwnershipMunicipal => Constants.OwnershipList.First((i) => i.Code == 3);
+        public static Ownership OwnershipMunicipal => Constants.OwnershipList.First((i) => i.Code == Constants.OwnershipMunicipal);
 
-        public static Ownership OwnershipGovernment => Constants.OwnershipList.First((i) => i.Code == 2);
+        public static Ownership OwnershipGovernment => Constants.OwnershipList.First((i) => i.Code == Constants.OwnershipGovernment);
 
         public static Ownership GetById(Guid id) => Constants.OwnershipList.First((i) => i.Id == id);
     }

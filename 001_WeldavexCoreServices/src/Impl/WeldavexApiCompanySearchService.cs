@@ -13,7 +13,7 @@ public class WeldavexApiCompanySearchService : ICompanySearchService
 
 	public async Task<Company> FindCompanyAsync(string inn, CancellationToken cancellationToken = default)
 	{
-		if (string.IsNullOrWhiteSpace(inn)||(inn.Length != 10 && inn.Length!=12))
+		if (string.IsNullOrWhiteSpace(inn)||(inn.Length != Constants.InnUlLength && inn.Length != Constants.InnIpLength))
 			return Company.Default();
 		
 		try

@@ -14,19 +14,19 @@ namespace Weldavex.Domain.Helpers
             if (string.IsNullOrWhiteSpace(value))
                 return false;
 
-            if (value.Length != 12 && value.Length != 10)
+            if (value.Length != Constants.InnIpLength && value.Length != Constants.InnUlLength)
                 return false;
 
             return value.Length switch
             {
-                12 => ValidatePerson(value),
+                Constants.InnIpLength => ValidatePerson(value),
                 _ => ValidateCompany(value)
             };
         }
 
         private static bool ValidateCompany(string value)
         {
-            Span<byte> digits = stackalloc byte[10];
+            Span<byte> digits = stackalloc byte[Constants.InnUlLength];
             int count = 0;
 
             foreach (var c in value)
@@ -58,7 +58,7 @@ namespace Weldavex.Domain.Helpers
 
         private static bool ValidatePerson(string value)
         {
-            Span<byte> digits = stackalloc byte[12];
+            Span<byte> digits = stackalloc byte[Constants.InnIpLength];
             int count = 0;
 
             foreach (var c in value)

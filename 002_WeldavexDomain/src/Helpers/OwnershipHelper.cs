@@ -38,7 +38,7 @@ namespace Weldavex.Domain.Helpers
                 return Ownership.OwnershipOther;
             }
 
-            if (company.Inn.Length == 12)
+            if (company.Inn.Length == Constants.InnIpLength)
             {
                 return Ownership.OwnershipPrivate;
             }
