@@ -79,9 +79,7 @@ namespace Weldavex.Win.Forms
                 try
                 {
                     string environmentFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Weldavex");
-                    CoreWebView2EnvironmentOptions options = null;
-                    CoreWebView2Environment environment = null;
-                    environment = await CoreWebView2Environment.CreateAsync(null, environmentFolder, options);
+                    var environment = await CoreWebView2Environment.CreateAsync(null, environmentFolder, null);
                     await ctlWeb.EnsureCoreWebView2Async(environment);
 
                     break;

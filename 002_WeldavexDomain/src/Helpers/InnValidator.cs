@@ -102,9 +102,7 @@ namespace Weldavex.Domain.Helpers
                 k12 -= 10;
             }
 
-            bool IsValid = k11 == digits[10] && k12 == digits[11];
-
-            return IsValid;
+            return k11 == digits[10] && k12 == digits[11];
         }
     }
 }
