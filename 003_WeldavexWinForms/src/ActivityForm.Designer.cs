@@ -54,7 +54,7 @@ namespace Weldavex.Win.Forms
             ctlWeb.TabIndex = 7;
             ctlWeb.ZoomFactor = 1D;
             ctlWeb.NavigationCompleted += ctlWeb_NavigationCompleted;
-            ctlWeb.WebMessageReceived += ctlWebView_WebMessageReceived;
+            ctlWeb.WebMessageReceived += ctlWeb_WebMessageReceived;
             // 
             // label1
             // 

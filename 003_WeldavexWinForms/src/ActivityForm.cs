@@ -190,11 +190,11 @@ namespace Weldavex.Win.Forms
             public string Result { get; set; }
         }
 
-        private void ctlWebView_WebMessageReceived(object sender, CoreWebView2WebMessageReceivedEventArgs e)
+        private void ctlWeb_WebMessageReceived(object sender, CoreWebView2WebMessageReceivedEventArgs e)
         {
             try
             {
-                Log.Information($"{nameof(ctlWebView_WebMessageReceived)} start");
+                Log.Information($"{nameof(ctlWeb_WebMessageReceived)} start");
 
                 var res = JsonSerializer.Deserialize<WebViewResult>(e.TryGetWebMessageAsString());
                 switch (res.Name)
@@ -212,7 +212,7 @@ namespace Weldavex.Win.Forms
                         break;
                 }
 
-                Log.Information($"{nameof(ctlWebView_WebMessageReceived)} end");
+                Log.Information($"{nameof(ctlWeb_WebMessageReceived)} end");
             }
             catch (Exception err)
             {

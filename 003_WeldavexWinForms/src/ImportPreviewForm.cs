@@ -16,7 +16,7 @@ using DataGridViewBand = System.Windows.Forms.DataGridViewBand;
 using DataGridViewCell = System.Windows.Forms.DataGridViewCell;
 using DataGridViewEditMode = System.Windows.Forms.DataGridViewEditMode;
 using DataGridViewTriState = System.Windows.Forms.DataGridViewTriState;
-using DataGridViewBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle;
+using DataGridViewHeaderBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle;
 using DataGridViewCellStyle = System.Windows.Forms.DataGridViewCellStyle;
 using DataGridViewCellValueEventArgs = System.Windows.Forms.DataGridViewCellValueEventArgs;
 using DataGridViewAutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode;
@@ -61,7 +61,7 @@ public class ImportPreviewForm : Form {
 	private Button btnOK;
 	private Button btnCancel;
 	private DataGridView dataGridViewListener;
-	private Button button1;
+	private Button btnRemove;
 	private System.Windows.Forms.Label label1;
 	private DataGridViewCheckBoxColumn ColumnSelector;
 	private DataGridViewTextBoxColumn ColumnLastName;
@@ -295,7 +295,7 @@ public class ImportPreviewForm : Form {
 
 	private void OnRemove(object? sender, EventArgs e) {
 		try {
-			Log.Information("ExportPreviewForm.OnRemove");
+			Log.Information("ImportPreviewForm.OnRemove");
 			dataGridViewListener.CellValueNeeded -= OnCellValueNeeded;
 			var selected = _listenersCache.GetSelected().ToArray();
 			_listenersCache.RemoveFromCache(selected);
@@ -313,7 +313,7 @@ public class ImportPreviewForm : Form {
 
 	private void OnCellClick(object? sender, DataGridViewCellEventArgs e) {
 		try {
-			Log.Information("ExportPreviewForm.OnCellClick");
+			Log.Information("ImportPreviewForm.OnCellClick");
 			dataGridViewListener.CellValueNeeded -= OnCellValueNeeded;
 
 			if(e.ColumnIndex != (int)Column.Selector) {
@@ -330,7 +330,7 @@ public class ImportPreviewForm : Form {
 
 	private void OnSelectAll(object? sender, EventArgs e) {
 		try {
-			Log.Information("ExportPreviewForm.OnSelectAll");
+			Log.Information("ImportPreviewForm.OnSelectAll");
 			dataGridViewListener.CellValueNeeded -= OnCellValueNeeded;
 
 			var isSelected = cbSelectAll.Checked;
@@ -375,7 +375,7 @@ public class ImportPreviewForm : Form {
 		ColumnEducationForm = new DataGridViewTextBoxColumn();
 		ColumnDuration = new DataGridViewTextBoxColumn();
 		ColumnSnils = new DataGridViewTextBoxColumn();
-		button1 = new Button();
+		btnRemove = new Button();
 		label1 = new System.Windows.Forms.Label();
 		cbSelectAll = new CheckBox();
 		ctlCount = new System.Windows.Forms.Label();
@@ -555,13 +555,13 @@ public class ImportPreviewForm : Form {
 		ColumnSnils.ReadOnly = true;
 		ColumnSnils.SortMode = DataGridViewColumnSortMode.NotSortable;
 
-		button1.Location = new System.Drawing.Point(7, 34);
-		button1.Name = "button1";
-		button1.Size = new System.Drawing.Size(84, 23);
-		button1.TabIndex = 1;
-		button1.Text = "Исключить";
-		button1.UseVisualStyleBackColor = true;
-		button1.Click += OnRemove;
+		btnRemove.Location = new System.Drawing.Point(7, 34);
+		btnRemove.Name = "btnRemove";
+		btnRemove.Size = new System.Drawing.Size(84, 23);
+		btnRemove.TabIndex = 1;
+		btnRemove.Text = "Исключить";
+		btnRemove.UseVisualStyleBackColor = true;
+		btnRemove.Click += OnRemove;
 
 		label1.AutoSize = true;
 		label1.Location = new System.Drawing.Point(7, 9);
@@ -592,7 +592,7 @@ public class ImportPreviewForm : Form {
 		ClientSize = new System.Drawing.Size(1334, 536);
 		Controls.Add(ctlCount);
 		Controls.Add(cbSelectAll);
-		Controls.Add(button1);
+		Controls.Add(btnRemove);
 		Controls.Add(label1);
 		Controls.Add(dataGridViewListener);
 		Controls.Add(btnCancel);
