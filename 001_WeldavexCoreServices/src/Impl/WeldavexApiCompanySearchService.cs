@@ -7,7 +7,7 @@ namespace Weldavex.Core.Services.Impl;
 public class WeldavexApiCompanySearchService : ICompanySearchService
 {
 	private const int AttemptsCount = 5;
-	private const string NullRespnse = "null";
+	private const string NullResponse = "null";
     private string Url = Environment.GetEnvironmentVariable("WELDAVEX_API_URL") ?? "https://company-search.example/";
     private const string GetQueryTemplate = "Company?inn={INN}";
 

@@ -14,9 +14,9 @@ namespace Weldavex.Domain.Helpers
         static CryptHelper()
         {
             myAes = new AesManaged();
-            SHA256Managed keyByte = new SHA256Managed();
+            SHA256Managed sha256 = new SHA256Managed();
             myAes.KeySize = 256;
-            myAes.Key = keyByte.ComputeHash(Encoding.UTF8.GetBytes("CryptHelper"));
+            myAes.Key = sha256.ComputeHash(Encoding.UTF8.GetBytes("CryptHelper"));
             myAes.IV = Encoding.UTF8.GetBytes("1234567890123456");
             Key = myAes.Key;
             IV = myAes.IV;
@@ -34,11 +34,11 @@ namespace Weldavex.Domain.Helpers
                 throw new ArgumentNullException("Key");
             byte[] encrypted;
 
-            using (var AESA = new AesManaged())
+            using (var aesAlg = new AesManaged())
             {
-                AESA.Key = Key;
-                AESA.IV = IV;
-                ICryptoTransform encryptor = AESA.CreateEncryptor(AESA.Key, AESA.IV);
+                aesAlg.Key = Key;
+                aesAlg.IV = IV;
+                ICryptoTransform encryptor = aesAlg.CreateEncryptor(aesAlg.Key, aesAlg.IV);
 
                 // Create the streams used for encryption.
                 using (MemoryStream msEncrypt = new MemoryStream())
